@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ButtonCC : MonoBehaviour {
+
+    public void OnClick() {
+        Logic.UNPAUSE();
+    }
+}
