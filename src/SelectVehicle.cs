@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using NorroTec;
-using UnityEngine.Purchasing;
-using Stores;
 using UnityEngine.SceneManagement;
 
 public class SelectVehicle : MonoBehaviour

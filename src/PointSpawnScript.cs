@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PointSpawnScript : MonoBehaviour {
+
+    public bool isRun;
+    public bool isZombie;
+}
