@@ -32,12 +32,16 @@ Engine.Step();
 Console.WriteLine($"Fire pressed: {Scenes.Count<BulletScript>()} bullet, cooldown fill {cooldown.imgFill.fillAmount:F2}, sounds: {string.Join(", ", AudioSource.played)}");
 Engine.Run(0.3f);
 Console.WriteLine($"0.3 s later: {Scenes.Count<BulletScript>()} bullets, sounds: {string.Join(", ", AudioSource.played)}, car speed {WheelJointCarMovement.velocity:F2}");
+// There is no physics here: the host tells the first bullet that it hit something at (30, 1).
+Scenes.Find<BulletScript>().SendMessage("OnCollisionEnter2D", new Collision2D { contacts = new[] { new ContactPoint2D { point = new Vector2(30, 1) } } });
+Engine.Step();
+Console.WriteLine($"A bullet hit: {Scenes.Count<BulletScript>()} bullet left, hit effect at {Scenes.Find<HitControl>().transform.position}");
 for (int second = 1; second <= 6; second++)
 {
     Engine.Run(1);
     var parts = Scenes.Find<AutoCreateMapEndless>().Parts.Where(p => p.activeSelf).Select(p => $"{p.name} at {p.transform.position.x}");
     Console.WriteLine($"{second + 0.3f:F1} s: car x {car.transform.position.x:F1}, camera x {Camera.main.transform.position.x:F1}, parts on: {string.Join(", ", parts)}; "
-        + $"{Scenes.Count<FileSetup>()} stickmen, {Scenes.Count<HexagonBG>()} hexagons, {Scenes.Count<BulletScript>()} bullets, cooldown fill {cooldown.imgFill.fillAmount:F2}, fire button enabled: {cooldown.btn.enabled}");
+        + $"{Scenes.Count<FileSetup>()} stickmen, {Scenes.Count<HexagonBG>()} hexagons, {Scenes.Count<BulletScript>()} bullets, cooldown {(cooldown.imgFill.enabled ? $"fill {cooldown.imgFill.fillAmount:F2}" : "over")}, fire button enabled: {cooldown.btn.enabled}");
 }
 Console.WriteLine("Stickman layers: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<FileSetup>().Select(f => f.GetComponentsInChildren<SpriteRenderer>()[0].sortingLayerName)));
 
