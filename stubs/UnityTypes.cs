@@ -62,7 +62,7 @@ namespace UnityEngine
     {
         // What the sound device played, clip by clip.
         public static readonly List<string> played = new List<string>();
-        public bool isPlaying = true;
+        public bool isPlaying = true; // plays from the start, as a source set to play on awake
         public void PlayOneShot(AudioClip clip) => played.Add(clip?.name);
         public void Stop() => isPlaying = false;
     }
