@@ -12,7 +12,7 @@ public class StickmanWithVehicle : MonoBehaviour
 
     void Start()
     {
-        anim.enabled = move = false;
+        move = false;
         // The parent needs at least two WheelJoint2D components, or indexing them throws.
         joint2D = parent.GetComponents<WheelJoint2D>();
         move = false;

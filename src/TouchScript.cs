@@ -21,6 +21,6 @@ public class TouchScript : MonoBehaviour
         Vector2 panchor;
         // This stores the marker's world position as a point local to the joint's transform.
         panchor = wheelJoint2d.transform.InverseTransformPoint(transform.position);
-        wheelJoint2d.connectedAnchor = panchor;
+        wheelJoint2d.anchor = panchor;
     }
 }

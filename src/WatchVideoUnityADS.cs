@@ -18,7 +18,7 @@ public class WatchVideoUnityADS : MonoBehaviour {
             CoinManager.Instance.HideCoinHUD(true);
         }
 
-        if (!CoinManager.Instance.inGame) {
+        if (!CoinManager.Instance.inGame && StartManager.Instance != null) {
             StartManager.Instance.ShowButtonsOptions(true);
         }
         panelWatch.hide();
@@ -38,7 +38,7 @@ public class WatchVideoUnityADS : MonoBehaviour {
         Logic.isPause = true;
         Time.timeScale = 0;
 
-        if (!CoinManager.Instance.inGame)
+        if (!CoinManager.Instance.inGame && StartManager.Instance != null)
         {
             StartManager.Instance.ShowButtonsOptions(false);
         }

@@ -115,7 +115,7 @@ namespace UnityEngine
 
     public class WheelJoint2D : Behaviour
     {
-        public Vector2 connectedAnchor;
+        public Vector2 anchor;
     }
 
     public class FixedJoint2D : Behaviour { }

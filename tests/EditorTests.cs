@@ -49,8 +49,8 @@ public class EditorTests : GameTest
         Assert.Equal(new Vector3(4, 4), wheel.transform.position);
         Input.Set(0, false);
         Engine.Step();
-        Assert.Equal(new Vector2(1, -2), joints[1].connectedAnchor);
-        Assert.Equal(Vector2.zero, joints[0].connectedAnchor);
+        Assert.Equal(new Vector2(1, -2), joints[1].anchor);
+        Assert.Equal(Vector2.zero, joints[0].anchor);
 
         editor.ExitEditorMode();
         trigger.OnExitEditorMode(vehicle.transform);

@@ -161,5 +161,11 @@ public class MenuTests : GameTest
         Assert.False(watch.panelWatch.gameObject.activeSelf || coins.coinHUD.activeSelf || Logic.isPause);
         Assert.Equal(1, Time.timeScale);
         Assert.True(options.activeSelf);
+
+        StartManager.Instance = null;
+        watch.showPanelWatchVideo();
+        watch.HidePanelWatchVideo();
+        Assert.False(watch.panelWatch.gameObject.activeSelf || coins.coinHUD.activeSelf || Logic.isPause);
+        Assert.Equal(1, Time.timeScale);
     }
 }
