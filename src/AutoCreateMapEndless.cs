@@ -8,7 +8,7 @@ public class AutoCreateMapEndless : MonoBehaviour {
     public Transform transCamera;
     public GameObject[] Parts;
     private Transform curTransform;
-    private Transform nextTranform;
+    private Transform nextTransform;
 
     private int curIndex;
     private int indexLate;
@@ -28,9 +28,9 @@ public class AutoCreateMapEndless : MonoBehaviour {
         curTransform.transform.position = this.pos;
         curTransform.gameObject.SetActive(true);
         int nextNum =  NextIndex();
-        nextTranform = Parts[nextNum].transform;
-        pos.x += 80;
-        nextTranform.position = this.pos;
+        nextTransform = Parts[nextNum].transform;
+        pos.x += rangeMove;
+        nextTransform.position = this.pos;
         indexLate = this.curIndex;
         this.curIndex = nextNum;
         
@@ -44,13 +44,13 @@ public class AutoCreateMapEndless : MonoBehaviour {
         if (transCamera.position.x - curTransform.position.x > 20)
         {
             curTransform.SendMessage("StartCheck");
-            nextTranform.gameObject.SetActive(true);
-            nextTranform.SendMessage("CreateSticmans");
-            curTransform = nextTranform;
+            nextTransform.gameObject.SetActive(true);
+            nextTransform.SendMessage("CreateSticmans");
+            curTransform = nextTransform;
             int nextNum = NextIndex();
-            nextTranform = Parts[nextNum].transform;
-            pos.x += 80;
-            nextTranform.position = pos;
+            nextTransform = Parts[nextNum].transform;
+            pos.x += rangeMove;
+            nextTransform.position = pos;
             indexLate = this.curIndex;
             this.curIndex = nextNum;
         }
@@ -68,7 +68,7 @@ public class AutoCreateMapEndless : MonoBehaviour {
         }
         else
         {
-            return (nextNum = NextIndex());
+            return NextIndex();
         }
     }
 }
