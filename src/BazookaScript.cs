@@ -33,7 +33,7 @@ public class BazookaScript : MonoBehaviour {
         parS.transform.position = target.position;
         parS.gameObject.SetActive(true);
         Vector3 temp = target.position - start.position;
-        GameObject o = Instantiate(bullet, target.position, Quaternion.identity) as GameObject;
+        GameObject o = Instantiate(bullet, target.position, Quaternion.identity);
         o.GetComponent<BulletScript>().SETUP(temp.normalized, exploBazooka, true);
         // Recoil: pushes the body opposite to the firing direction.
         rg2d.AddForce(powerShootIntro * -temp.normalized);

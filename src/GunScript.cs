@@ -28,7 +28,7 @@ public class GunScript : MonoBehaviour
         Vector3 TarDir = target.position - start.position;
 
         // The bullet spawns at target, the muzzle end of the start-to-target line.
-        GameObject m_bullet = Instantiate(bullet, target.position, Quaternion.identity) as GameObject;
+        GameObject m_bullet = Instantiate(bullet, target.position, Quaternion.identity);
         m_bullet.GetComponent<BulletScript>().SETUP(TarDir.normalized, effectHit, false);
 
         // Recoil pushes the body opposite the shot, scaled by powerShootIntro.
