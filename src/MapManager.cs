@@ -29,7 +29,6 @@ public class MapManager : MonoBehaviour
             FlameNight.SetActive(false);
         }
         // Resource names are one-based: index 0 loads "Maps/MAP1".
-        GameObject map = HierarchicalPrefabUtility.Instantiate(Resources.Load<GameObject>(NamePrefix_MAP + (indexMap + 1)), Vector3.zero, Quaternion.identity) as GameObject;
-        CurrentMap = map;
+        CurrentMap = HierarchicalPrefabUtility.Instantiate(Resources.Load<GameObject>(NamePrefix_MAP + (indexMap + 1)), Vector3.zero, Quaternion.identity);
     }
 }

@@ -18,9 +18,7 @@ public class TouchScript : MonoBehaviour
 
     public void OnSelected()
     {
-        Vector2 panchor;
         // This stores the marker's world position as a point local to the joint's transform.
-        panchor = wheelJoint2d.transform.InverseTransformPoint(transform.position);
-        wheelJoint2d.anchor = panchor;
+        wheelJoint2d.anchor = wheelJoint2d.transform.InverseTransformPoint(transform.position);
     }
 }

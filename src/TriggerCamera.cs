@@ -17,8 +17,7 @@ public class TriggerCamera : MonoBehaviour
         if (updateSizeCam)
         {
             // With nothing saved the default is 2, giving a camera size of 5.
-            float _an = PlayerPrefs.GetFloat("SIZE_CAM_II", 2f);
-            sizeNormal = _an + 3f;
+            sizeNormal = PlayerPrefs.GetFloat("SIZE_CAM_II", 2f) + 3f;
             proCam.UpdateScreenSize(sizeNormal, 0.0f);
         }
 
