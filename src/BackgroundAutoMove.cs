@@ -48,14 +48,14 @@ public class BackgroundAutoMove : MonoBehaviour {
         transform.position = pos;
     }
 
-    public bool MoveBG(Transform temp, float smoother)
+    public bool MoveBG(Transform bg, float smoother)
     {
         
         // The lerp factor is not clamped here; Unity's Vector3.Lerp clamps it to 1, so fast cars
         // snap straight to the target.
-        temp.position = Vector3.Lerp(temp.position, transform.position, WheelJointCarMovement.velocity * smoother * Time.deltaTime);
+        bg.position = Vector3.Lerp(bg.position, transform.position, WheelJointCarMovement.velocity * smoother * Time.deltaTime);
 
-        if (Vector3.Distance(temp.position, transCam.position) < 5)
+        if (Vector3.Distance(bg.position, transCam.position) < 5)
         {
             
             return true;

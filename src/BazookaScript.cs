@@ -32,11 +32,11 @@ public class BazookaScript : MonoBehaviour {
         parS.Play();
         parS.transform.position = target.position;
         parS.gameObject.SetActive(true);
-        Vector3 temp = target.position - start.position;
+        Vector3 direction = target.position - start.position;
         GameObject o = Instantiate(bullet, target.position, Quaternion.identity);
-        o.GetComponent<BulletScript>().SETUP(temp.normalized, exploBazooka, true);
+        o.GetComponent<BulletScript>().SETUP(direction.normalized, exploBazooka, true);
         // Recoil: pushes the body opposite to the firing direction.
-        rg2d.AddForce(powerShootIntro * -temp.normalized);
+        rg2d.AddForce(powerShootIntro * -direction.normalized);
         // The muzzle effect is stopped and cleared after 0.25 seconds.
         StartCoroutine(delayFire());
     }

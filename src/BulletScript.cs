@@ -19,11 +19,11 @@ public class BulletScript : MonoBehaviour {
         Destroy(gameObject, 4);
     }
 
-    public void SETUP(Vector3 temp, CreateObjectPooling ob, bool _isPlay)
+    public void SETUP(Vector3 dir, CreateObjectPooling effect, bool _isPlay)
     {
         isPlay = _isPlay;
-        direction = temp;
-        EffectCollision = ob;
+        direction = dir;
+        EffectCollision = effect;
         // Rotation minus 90 degrees points the sprite's up axis along the direction; for direction
         // (1,0) the angle is 0, giving -90.
         float angle = Mathf.Atan2(direction.y, direction.x) * 180/Mathf.PI;

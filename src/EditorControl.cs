@@ -69,9 +69,9 @@ public class EditorControl : MonoBehaviour {
 		yield return new WaitForSecondsRealtime (1f);
 		GameControl.Instance.ActiveEditorMode (VehicleEditor);
     }
-    public void OnSelected(TouchScript temp)
+    public void OnSelected(TouchScript touch)
     {
-        touchFocus = temp;
+        touchFocus = touch;
 		selected = true;
     }
 	void OnTriggerStay2D(Collider2D coll)

@@ -52,10 +52,10 @@ public class SelectVehicle : MonoBehaviour
     /// <summary>
     /// The store panel and the buy button are always shown in opposite states.
     /// </summary>
-    public void EnableBuy(bool _en)
+    public void EnableBuy(bool enable)
     {
-        rectStore.SetActive(!_en);
-        btnBuy.SetActive(_en);
+        rectStore.SetActive(!enable);
+        btnBuy.SetActive(enable);
     }
 
     public void ShowRequestBuy()

@@ -79,9 +79,9 @@ public class SelectVehicleInterface : MonoBehaviour
 
         for (int i = 0; i < count; i++)
         {
-            var one = listVehicles[i].SetInfo(selectVehicleConfigs[i].nameVehicle, selectVehicleConfigs[i].price);
-            selectVehicleConfigs[i].unlocked = one;
-            if (one)
+            var unlocked = listVehicles[i].SetInfo(selectVehicleConfigs[i].nameVehicle, selectVehicleConfigs[i].price);
+            selectVehicleConfigs[i].unlocked = unlocked;
+            if (unlocked)
             {
                 // Ends as the highest unlocked index, or 0 when nothing is unlocked.
                 idIndexMax = i;
@@ -163,9 +163,9 @@ public class SelectVehicleInterface : MonoBehaviour
         StartCoroutine(delayShowVehicle());
     }
 
-    public void OnClickBack(bool cc)
+    public void OnClickBack(bool toMenu)
     {
-        selectVehicle.HideSelctVehicle(cc);
+        selectVehicle.HideSelctVehicle(toMenu);
     }
 
     public void OnDestroy()
