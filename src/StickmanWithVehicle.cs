@@ -12,7 +12,6 @@ public class StickmanWithVehicle : MonoBehaviour
 
     void Start()
     {
-        move = false;
         // The parent needs at least two WheelJoint2D components, or indexing them throws.
         joint2D = parent.GetComponents<WheelJoint2D>();
         move = false;
